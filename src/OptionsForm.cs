@@ -6,10 +6,6 @@ using System.Windows.Forms;
 namespace DigitalAlbumScreenSaver
 {
     /// <summary>
-    /// Carries no arguments, so handlers must read the new folder from settings.
-    /// </summary>
-    public delegate void AlbumFolderChangedHandler();
-    /// <summary>
     /// Form to configure various aspects of screen saver
     /// </summary>
     public class OptionsForm : System.Windows.Forms.Form

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 namespace DigitalAlbumScreenSaver
 {
   public enum PsState {Empty, Running, ShowPictureMenu, ShowUndoMenu};
-  public enum PsAction { DoNothing, RotateLeft, RotateRight, Delete, ExecuteUndo }
 
 
   public abstract class PsActionBase
