@@ -472,12 +472,13 @@ namespace DigitalAlbumScreenSaver
         private void pictureBox1_MouseEvent(object sender, MouseEventArgs mouseEventArgs)
         {
             // A right click toggles the edit strip. Any other click, or real movement, ends the
-            // screen saver unless a strip is shown.
+            // screen saver unless a strip is shown. Mono gives a plain move a Clicks count of 1,
+            // so a click is also told by its button.
             if (mouseEventArgs.Clicks > 0 && mouseEventArgs.Button == MouseButtons.Right )
             {
                 Execute(PsAction.ToggleEditMode);
             }
-            else if (m_lastMousePosition != Cursor.Position || mouseEventArgs.Clicks > 0)
+            else if (m_lastMousePosition != Cursor.Position || (mouseEventArgs.Clicks > 0 && mouseEventArgs.Button != MouseButtons.None))
             {
                 if (((Form)m_tools).Visible)
                 {
