@@ -29,9 +29,9 @@ namespace DigitalAlbumScreenSaver
 		{
 			get
 			{
-				// If the name has no backslash, the index is 0 and the whole name is used.
-				int i = ImageFile.LastIndexOf('\\') + 1;
-				return PhotoAlbumOptions.The.BackupFilesUndoFolder + "\\" + m_backupGuid + ImageFile.Substring(i);
+				// If the name has no directory separator, the index is 0 and the whole name is used.
+				int i = ImageFile.LastIndexOf(Path.DirectorySeparatorChar) + 1;
+				return PhotoAlbumOptions.The.BackupFilesUndoFolder + Path.DirectorySeparatorChar + m_backupGuid + ImageFile.Substring(i);
 			}
 		}
 

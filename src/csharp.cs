@@ -100,7 +100,7 @@ namespace DigitalAlbumScreenSaver
             get
             {
                 // Reading this property creates the folder as a side effect if it does not exist.
-                string str = Properties.Settings.Default.UndoFolder + "\\" + m_undoFolderName;
+                string str = Properties.Settings.Default.UndoFolder + Path.DirectorySeparatorChar + m_undoFolderName;
                 if (!Directory.Exists(str))
                 {
                     Directory.CreateDirectory(str);
@@ -115,7 +115,7 @@ namespace DigitalAlbumScreenSaver
             {
                 // Adding the machine name gives each computer its own undo file within a shared
                 // folder.
-                return BackupFilesUndoFolder + "\\" + SystemInformation.ComputerName + m_undoFileName;
+                return BackupFilesUndoFolder + Path.DirectorySeparatorChar + SystemInformation.ComputerName + m_undoFileName;
             }
         }
 
