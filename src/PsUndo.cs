@@ -168,8 +168,8 @@ namespace DigitalAlbumScreenSaver
 
         private void Add(PsUndoItem undoItem)
         {
-            // Items whose file or backup is missing or read only are dropped silently, both when
-            // added and when loaded from file.
+            // Items whose backup, or file (but for a delete), is missing or read only are dropped
+            // silently, both when added and when loaded from file.
             if (!undoItem.Valid) return;
 
             // Find an item that has previously modified this file - if it exists, mark so to skip this action.

@@ -44,11 +44,11 @@ namespace DigitalAlbumScreenSaver
             switch (m_action)
             {
                 case PsAction.RotateLeft:
-                    // Reverses a right rotation by rotating the file a quarter turn back.
-                    RotateImage.FlipRotateFile(m_filename, RotateFlipType.Rotate90FlipXY);
+                    // Reverses a left rotation by rotating the file a quarter turn right.
+                    RotateImage.FlipRotateFile(m_filename, RotateFlipType.Rotate270FlipXY);
                     break;
                 case PsAction.RotateRight:
-                    RotateImage.FlipRotateFile(m_filename, RotateFlipType.Rotate270FlipXY);
+                    RotateImage.FlipRotateFile(m_filename, RotateFlipType.Rotate90FlipXY);
                     break;
                 case PsAction.Delete:
                     // Restores the deleted file from its backup. File.Copy throws if a file
@@ -171,11 +171,12 @@ namespace DigitalAlbumScreenSaver
                 if (fiOrg != null && fiBackup != null)
                 {
                     // Compares Attributes to exactly ReadOnly, so a file that is read only
-                    // together with other flags is not rejected by this test.
+                    // together with other flags is not rejected by this test. A deleted file is
+                    // missing until its undo restores it.
                     return  (
                              fiOrg.Attributes != FileAttributes.ReadOnly && 
                              fiBackup.Attributes != FileAttributes.ReadOnly && 
-                             fiOrg.Exists && 
+                             (fiOrg.Exists || m_action == PsAction.Delete) && 
                              fiBackup.Exists
                             );
                 }
