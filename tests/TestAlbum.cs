@@ -112,6 +112,29 @@ namespace DigitalAlbumScreenSaver.Tests
             return condition();
         }
 
+        /// <summary>
+        /// Answers the next dialog with this title, once it is open, through the message loop of the
+        /// action that opens it.
+        /// </summary>
+        public static void Answer(string title, Action<Form> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Text == title && open.Visible)
+                    {
+                        timer.Dispose();
+                        answer(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
