@@ -11,4 +11,6 @@ if [ ! -f "$key/values.xml" ]; then
 fi
 exe="$here/src/bin/Debug/net48/DigitalAlbumScreenSaver.exe"
 [ -f "$exe" ] || dotnet build "$here/src/DigitalAlbumScreenSaver.csproj" >&2
-exec mono "$exe" "$@"
+# Mono shares no named mutex between processes, so the program's one-instance mutexes hold only
+# within a process; a lock file for each switch stands in for them.
+exec flock -n "${TMPDIR:-/tmp}/DigitalAlbumScreenSaver${1//\//-}.lock" mono "$exe" "$@"
