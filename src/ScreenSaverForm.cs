@@ -501,7 +501,7 @@ namespace DigitalAlbumScreenSaver
         {
             PhotoAlbumOptions.The.WriteToDebugFile("Monitor Power = " + SC_MONITORPOWER + " SC=" + SC_SCREENSAVE);
             Cursor.Hide();
-            PhotoAlbumOptions.The.AddBounds(Size);
+            PhotoAlbumOptions.The.AddBounds(Screen.FromControl(this).Bounds.Size);
             // With the welcome screen, the welcome bitmap stays up while images load in the
             // background, and the first tick advances. Otherwise the first image is loaded and
             // shown immediately.

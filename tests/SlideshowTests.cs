@@ -44,6 +44,26 @@ namespace DigitalAlbumScreenSaver.Tests
         }
 
         [Fact]
+        public void SkipsAPictureTooSmallForTheScreen()
+        {
+            using (TestAlbum album = new TestAlbum())
+            {
+                // With the ratio 5, a picture shows only when a fifth of its diagonal exceeds a
+                // hundredth of the screen's: on a 1280x720 screen 20x20 is too small, 400x300 is not.
+                string big = album.Picture("big.jpg", 400, 300);
+                album.Picture("small.jpg", 20, 20);
+                Settings.Default.ExcludeResolutionRatio = 5;
+                ScreenSaverForm form = TestAlbum.ShowScreenSaver();
+                for (int i = 0; i < 4; i++)
+                {
+                    Assert.Equal(big, form.CurrentImage.ImageFile);
+                    form.Execute(PsAction.Next);
+                }
+                form.Execute(PsAction.Exit);
+            }
+        }
+
+        [Fact]
         public void WelcomePictureComesFirstAndAnEmptyAlbumShowsTheErrorMessage()
         {
             using (new TestAlbum())
