@@ -100,7 +100,7 @@ namespace DigitalAlbumScreenSaver
       {
         main.CurrentImage.Delete();
       }
-      return true;
+      return result == DialogResult.OK;
     }
 
 

@@ -78,7 +78,7 @@ namespace DigitalAlbumScreenSaver.Tests
         }
 
         [Fact]
-        public void DeleteAsksDeletesAndIsUndoneAfterARestart()
+        public void DeleteAsksCancelKeepsAndOkDeletesAndIsUndoneAfterARestart()
         {
             using (TestAlbum album = new TestAlbum())
             {
@@ -87,6 +87,13 @@ namespace DigitalAlbumScreenSaver.Tests
                 ScreenSaverForm form = TestAlbum.ShowScreenSaver();
                 string file = form.CurrentImage.ImageFile;
                 byte[] content = File.ReadAllBytes(file);
+
+                // Cancel keeps the file and records nothing.
+                TestAlbum.Answer("Delete", delegate(Form confirm) { confirm.DialogResult = DialogResult.Cancel; });
+                form.Execute(PsAction.Delete);
+                Assert.True(File.Exists(file));
+                Assert.Equal(file, form.CurrentImage.ImageFile);
+                Assert.True(form.UndoEmpty);
 
                 TestAlbum.Answer("Delete", delegate(Form confirm) { confirm.DialogResult = DialogResult.OK; });
                 form.Execute(PsAction.Delete);
