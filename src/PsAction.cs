@@ -100,6 +100,10 @@ namespace DigitalAlbumScreenSaver
       {
         main.CurrentImage.Delete();
       }
+      else
+      {
+        main.CurrentImage.DeleteBackup();
+      }
       return result == DialogResult.OK;
     }
 

@@ -88,12 +88,13 @@ namespace DigitalAlbumScreenSaver.Tests
                 string file = form.CurrentImage.ImageFile;
                 byte[] content = File.ReadAllBytes(file);
 
-                // Cancel keeps the file and records nothing.
+                // Cancel keeps the file, records nothing and leaves no backup.
                 TestAlbum.Answer("Delete", delegate(Form confirm) { confirm.DialogResult = DialogResult.Cancel; });
                 form.Execute(PsAction.Delete);
                 Assert.True(File.Exists(file));
                 Assert.Equal(file, form.CurrentImage.ImageFile);
                 Assert.True(form.UndoEmpty);
+                Assert.Empty(Directory.GetFiles(UndoFolder(album)));
 
                 TestAlbum.Answer("Delete", delegate(Form confirm) { confirm.DialogResult = DialogResult.OK; });
                 form.Execute(PsAction.Delete);
