@@ -26,7 +26,7 @@ namespace DigitalAlbumScreenSaver
 
 		public bool IsBrowsing
 		{
-			get { return m_currentPic > m_browsePosition; }
+			get { return m_currentPic < m_browsePosition - 1; }
 		}
 
 		public int Count

@@ -54,10 +54,13 @@ namespace DigitalAlbumScreenSaver.Tests
                 sorted.Sort();
                 Assert.Equal(pictures, sorted);
 
+                Assert.False(collection.IsBrowsing);
                 collection.OneBackward();
                 Assert.Equal(round[3], collection.Current().ImageFile);
+                Assert.True(collection.IsBrowsing);
                 collection.OneForward();
                 Assert.Equal(round[4], collection.Current().ImageFile);
+                Assert.False(collection.IsBrowsing);
 
                 collection.OneForward();
                 Assert.Equal(round[0], collection.Current().ImageFile);
