@@ -74,9 +74,8 @@ namespace DigitalAlbumScreenSaver
 			catch (Exception ex)
 			{
 				PhotoAlbumOptions.The.WriteToDebugFile("Warining - failed to access file system: " + ex.Message);
-				// After any file system error the whole scan restarts from the current lists after
-				// a pause; each retry adds a stack frame, so repeated failures make the call stack
-				// deeper.
+				// After any file system error the scan goes on from the current lists after a
+				// pause, without the folder that failed; each retry adds a stack frame.
 				Thread.Sleep(5000);
 				BuildDirectoryMapRecursively();
 			}
@@ -89,13 +88,16 @@ namespace DigitalAlbumScreenSaver
 
 			// Picking a random pending folder rather than the first one spreads early images
 			// across the whole tree instead of filling up from one branch.
+			// The folder leaves the queue before its scan, so a folder whose listing throws is
+			// not picked again.
 			int pos = m_rand.Next(m_waitingDirList.Count);
-			bool success = ScanOneDirectory((DirectoryInfo)m_waitingDirList[pos]);
+			DirectoryInfo dir = (DirectoryInfo)m_waitingDirList[pos];
+			m_waitingDirList.RemoveAt(pos);
+			bool success = ScanOneDirectory(dir);
 			if(!success)
 			{
-				m_notFoundDirList.Add(m_waitingDirList[pos]);
+				m_notFoundDirList.Add(dir);
 			}			
-			m_waitingDirList.RemoveAt(pos);
 
 			// Once every reachable folder is scanned, the folders that failed are queued again
 			// after a pause; the scan then keeps looping until Abort is called or all of them

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using DigitalAlbumScreenSaver.Properties;
 using Xunit;
 
@@ -25,6 +27,28 @@ namespace DigitalAlbumScreenSaver.Tests
                 scan = new PsPicture(album.Folder);
                 scan.BuildDirectoryMapRecursively();
                 Assert.Equal(2, scan.CurrentNumberOfImages());
+            }
+        }
+
+        [Fact]
+        public void AFolderWhoseListingFailsIsLeftOutAndTheScanEnds()
+        {
+            using (TestAlbum album = new TestAlbum())
+            {
+                album.Picture("a.jpg");
+                // A folder removed after its parent was listed still reads as existing, and listing it throws.
+                Directory.CreateDirectory(Path.Combine(album.Folder, "gone"));
+                DirectoryInfo gone = new DirectoryInfo(album.Folder).GetDirectories()[0];
+                gone.Delete();
+                PsPicture scan = new PsPicture(album.Folder);
+                TestAlbum.Field<ArrayList>(scan, "m_waitingDirList").Add(gone);
+                Thread thread = new Thread(scan.BuildDirectoryMapRecursively);
+                thread.IsBackground = true;
+                thread.Start();
+                bool ended = thread.Join(15000);
+                scan.Abort();
+                Assert.True(ended);
+                Assert.Equal(1, scan.CurrentNumberOfImages());
             }
         }
 
