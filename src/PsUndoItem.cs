@@ -170,12 +170,11 @@ namespace DigitalAlbumScreenSaver
 
                 if (fiOrg != null && fiBackup != null)
                 {
-                    // Compares Attributes to exactly ReadOnly, so a file that is read only
-                    // together with other flags is not rejected by this test. A deleted file is
-                    // missing until its undo restores it.
+                    // A file that is read only, whatever other flags it has, is rejected. A
+                    // deleted file is missing, with every flag set, until its undo restores it.
                     return  (
-                             fiOrg.Attributes != FileAttributes.ReadOnly && 
-                             fiBackup.Attributes != FileAttributes.ReadOnly && 
+                             ((fiOrg.Attributes & FileAttributes.ReadOnly) == 0 || !fiOrg.Exists) && 
+                             (fiBackup.Attributes & FileAttributes.ReadOnly) == 0 && 
                              (fiOrg.Exists || m_action == PsAction.Delete) && 
                              fiBackup.Exists
                             );

@@ -21,6 +21,10 @@ namespace DigitalAlbumScreenSaver.Tests
                 undo.Add(PsAction.Delete, deleted, backup);
                 undo.Add(PsAction.RotateRight, Path.Combine(album.Folder, "missing.bmp"), backup);
                 undo.Add(PsAction.RotateRight, b, Path.Combine(album.Folder, "missing.bmp"));
+                // A read only file is dropped though it has another flag: here a leading dot adds Hidden.
+                string readOnly = album.Picture(".read-only.bmp");
+                File.SetAttributes(readOnly, FileAttributes.ReadOnly);
+                undo.Add(PsAction.RotateRight, readOnly, backup);
                 undo.WriteData();
 
                 undo = new PsUndo();
