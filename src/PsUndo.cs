@@ -48,8 +48,11 @@ namespace DigitalAlbumScreenSaver
             m_undoArray.RemoveAt(m_current);
             if (!Empty)
             {
-                // If no unflagged earlier item exists, the position stays unchanged.
+                // If no unflagged earlier item exists, the position moves on to the next unflagged
+                // one, as the item shifted into it may be flagged.
                 Previous();
+                if (CurrentUndoItem.UndoOnSameFile)
+                    Next();
             }
             WriteData();
         }

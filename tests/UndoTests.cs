@@ -50,5 +50,27 @@ namespace DigitalAlbumScreenSaver.Tests
                 Assert.True(undo.IsFirstUndoItem);
             }
         }
+
+        [Fact]
+        public void UndoingTheOldestEditGoesOnToTheNextEditThatCanBeUndone()
+        {
+            using (TestAlbum album = new TestAlbum())
+            {
+                string a = album.Picture("a.bmp");
+                string b = album.Picture("b.bmp");
+                string backup = album.Picture("backup.bmp");
+                PsUndo undo = new PsUndo();
+                undo.Add(PsAction.RotateRight, b, backup);
+                undo.Add(PsAction.RotateRight, a, backup);
+                undo.Add(PsAction.RotateLeft, a, backup);
+                undo.ResetPosition();
+                undo.Previous();
+                Assert.Equal(b, undo.CurrentUndoItem.FileName);
+                undo.UndoCurrentItem();
+                // The earlier rotation of a stays behind the later one.
+                Assert.Equal(a, undo.CurrentUndoItem.FileName);
+                Assert.Equal(PsAction.RotateLeft, undo.CurrentUndoItem.Action);
+            }
+        }
     }
 }
