@@ -16,7 +16,7 @@ namespace DigitalAlbumScreenSaver
             Application.SetCompatibleTextRenderingDefault(false); 
 
             string[] argArray;
-            argArray = Environment.CommandLine.Split(new char[]{' '});
+            argArray = Environment.GetCommandLineArgs();
             if (argArray.Length >= 2)
             {
                 // Tests the whole command line rather than one argument, so "/c" with any suffix,

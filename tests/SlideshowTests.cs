@@ -86,8 +86,8 @@ namespace DigitalAlbumScreenSaver.Tests
         public void PreviewReturnsAtOnce()
         {
             // Program looks for "/c" in the whole command line, so the program runs from a folder
-            // whose path holds none.
-            string folder = TestAlbum.NewFolder();
+            // whose path holds none; it holds a space.
+            string folder = Directory.CreateDirectory(Path.Combine(TestAlbum.NewFolder(), "a b")).FullName;
             string built = Path.GetDirectoryName(typeof(ScreenSaverForm).Assembly.Location);
             foreach (string file in Directory.GetFiles(built))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
@@ -99,7 +99,7 @@ namespace DigitalAlbumScreenSaver.Tests
                 Assert.True(preview.WaitForExit(20000));
                 Assert.Equal(0, preview.ExitCode);
             }
-            Directory.Delete(folder, true);
+            Directory.Delete(Path.GetDirectoryName(folder), true);
         }
     }
 }
