@@ -48,6 +48,7 @@ namespace DigitalAlbumScreenSaver
 
                         Application.Run(form);
                     }
+                    GC.KeepAlive(m);
                 }
             }
         }
@@ -67,6 +68,7 @@ namespace DigitalAlbumScreenSaver
                 form = new OptionsForm();
                 form.ShowDialog();
             }
+            GC.KeepAlive(m);
         }
     }
 }

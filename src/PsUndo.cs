@@ -101,7 +101,11 @@ namespace DigitalAlbumScreenSaver
         {
             get
             {
-                return (m_current == 0);
+                // Flagged items before the current one are skipped, as Previous does.
+                int idx = m_current - 1;
+                while (idx >= 0 && ((PsUndoItem)m_undoArray[idx]).UndoOnSameFile)
+                    idx--;
+                return (idx < 0);
             }
         }
 
@@ -219,10 +223,12 @@ namespace DigitalAlbumScreenSaver
             }
             catch (Exception ex)
             {
-                // Rethrowing skips Close, so the file stays open after a parse error.
                 throw ex;
             }
-            undoReader.Close();
+            finally
+            {
+                undoReader.Close();
+            }
         }
 
         public void WriteData()

@@ -70,6 +70,7 @@ namespace DigitalAlbumScreenSaver
             // The value is read once, at construction, and falls back to 300 when the entry is
             // absent; later changes are not seen.
             m_screenSaverTimeout = Convert.ToInt32(here.GetValue("ScreenSaveTimeOut", 300));
+            here.Close();
 
             // Any failure to open the log, such as a missing folder, leaves logging off rather
             // than stopping the screen saver.
