@@ -47,10 +47,10 @@ namespace DigitalAlbumScreenSaver
         {
             InitializeComponent();
             m_lastMousePosition = Cursor.Position;
-            pictureBox1.KeyDown += new KeyEventHandler(Form1_KeyDown);
+            pictureBox1.KeyDown += new KeyEventHandler(pictureBox1_KeyDown);
             Closed += new EventHandler(ScreenSaverForm_Closed);
-            Click += new System.EventHandler(Form1_Click);
-            MouseMove += new System.Windows.Forms.MouseEventHandler(Form1_Click);
+            Click += new System.EventHandler(ScreenSaverForm_Click);
+            MouseMove += new System.Windows.Forms.MouseEventHandler(ScreenSaverForm_Click);
             Load += new System.EventHandler(ScreenSaverForm_Load);
             pictureBox1.MouseMove += new MouseEventHandler(pictureBox1_MouseEvent);
             pictureBox1.MouseClick += new MouseEventHandler(pictureBox1_MouseEvent);
@@ -172,7 +172,6 @@ namespace DigitalAlbumScreenSaver
         {
             try
             {
-                Point loc = pictureBox1.Location;
                 m_tools.SetCurrentImage(pictureBox1);
                 if (Properties.Settings.Default.DisplayImageName)
                 {
@@ -284,7 +283,7 @@ namespace DigitalAlbumScreenSaver
         }
 
 
-        private void Form1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void pictureBox1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             ExecuteKeyPress(e.KeyData);
         }
@@ -389,7 +388,7 @@ namespace DigitalAlbumScreenSaver
             }
         }
 
-        private void Form1_Click(object sender, EventArgs e)
+        private void ScreenSaverForm_Click(object sender, EventArgs e)
         {
         }
 
@@ -492,7 +491,7 @@ namespace DigitalAlbumScreenSaver
             }
         }
 
-        private void Form1_KeyPress(object sender, KeyPressEventArgs e)
+        private void ScreenSaverForm_KeyPress(object sender, KeyPressEventArgs e)
         {
             
         }
