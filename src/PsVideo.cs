@@ -42,18 +42,18 @@ namespace DigitalAlbumScreenSaver
         private Point ComputeLocation(Size screen)
         {
             Point location = new Point(0, 0);
-            float ratioVideo, ratioScreen;
-            ratioVideo = (float)m_vi.Size.Width / (float)screen.Width;
-            ratioScreen = (float)m_vi.Size.Height / (float)screen.Height;
+            float widthRatio, heightRatio;
+            widthRatio = (float)m_vi.Size.Width / screen.Width;
+            heightRatio = (float)m_vi.Size.Height / screen.Height;
             // The larger ratio marks the dimension that limits scaling; the other dimension gets
             // the offset.
-            if (ratioScreen > ratioVideo)
+            if (heightRatio > widthRatio)
             {
-                location.X = (screen.Width - (int)(m_vi.Size.Width / ratioScreen)) / 2;
+                location.X = (screen.Width - (int)(m_vi.Size.Width / heightRatio)) / 2;
             }
             else
             {
-                location.Y = (screen.Height - (int)(m_vi.Size.Height / ratioVideo)) / 2;
+                location.Y = (screen.Height - (int)(m_vi.Size.Height / widthRatio)) / 2;
             }
             return location;
         }
@@ -66,18 +66,18 @@ namespace DigitalAlbumScreenSaver
         private Size ComputeSize(Size screen)
         {
             Size size = screen;
-            float ratioVideo, ratioScreen;
-            ratioVideo = (float)m_vi.Size.Width / (float)screen.Width;
-            ratioScreen = (float)m_vi.Size.Height / (float)screen.Height;
-            if (ratioScreen > ratioVideo)
+            float widthRatio, heightRatio;
+            widthRatio = (float)m_vi.Size.Width / screen.Width;
+            heightRatio = (float)m_vi.Size.Height / screen.Height;
+            if (heightRatio > widthRatio)
             {
-                size.Width = (int)(m_vi.Size.Width / ratioScreen);
+                size.Width = (int)(m_vi.Size.Width / heightRatio);
                 size.Height = screen.Height;
             }
             else
             {
                 size.Width = screen.Width;
-                size.Height = (int)(m_vi.Size.Height / ratioVideo);
+                size.Height = (int)(m_vi.Size.Height / widthRatio);
             }
             return size;
         }
