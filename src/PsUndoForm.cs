@@ -54,7 +54,7 @@ namespace DigitalAlbumScreenSaver
             this.m_undoToolStrip.Size = new Size(326, 56);
             this.m_undoToolStrip.TabIndex = 0;
             this.m_undoToolStrip.Text = "toolStrip1";
-            this.m_undoToolStrip.ItemClicked += new ToolStripItemClickedEventHandler(this.toolStrip1_ItemClicked);
+            this.m_undoToolStrip.ItemClicked += new ToolStripItemClickedEventHandler(this.m_undoToolStrip_ItemClicked);
             // 
             // m_prev
             // 
@@ -176,7 +176,7 @@ namespace DigitalAlbumScreenSaver
         }
         #endregion
         #region Previous Values
-        private void toolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void m_undoToolStrip_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             
         }
