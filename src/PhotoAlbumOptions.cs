@@ -66,11 +66,11 @@ namespace DigitalAlbumScreenSaver
         {
             Initialize();
 
-            RegistryKey here = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop");
+            RegistryKey desktopKey = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop");
             // The value is read once, at construction, and falls back to 300 when the entry is
             // absent; later changes are not seen.
-            m_screenSaverTimeout = Convert.ToInt32(here.GetValue("ScreenSaveTimeOut", 300));
-            here.Close();
+            m_screenSaverTimeout = Convert.ToInt32(desktopKey.GetValue("ScreenSaveTimeOut", 300));
+            desktopKey.Close();
 
             // Any failure to open the log, such as a missing folder, leaves logging off rather
             // than stopping the screen saver.
