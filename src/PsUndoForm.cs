@@ -207,7 +207,7 @@ namespace DigitalAlbumScreenSaver
             m_undo.WriteData();
         }
         #endregion
-        #region DoRight
+        #region DoNext
         public void DoNext()
         {
             m_undo.Next();
