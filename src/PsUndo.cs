@@ -83,11 +83,7 @@ namespace DigitalAlbumScreenSaver
 
         public void Previous()
         {
-            int idx = m_current - 1;
-            while (idx >= 0 && ((PsUndoItem)m_undoArray[idx]).UndoOnSameFile)
-            {
-                idx--;    // Skip all undo operations that are undone on the same file
-            }
+            int idx = PreviousIndex();
 
             if (idx >= 0)
             {
@@ -97,15 +93,24 @@ namespace DigitalAlbumScreenSaver
 
         }
 
+        /// <summary>
+        /// The index of the nearest earlier item that is not flagged, or -1 when there is none.
+        /// </summary>
+        private int PreviousIndex()
+        {
+            int idx = m_current - 1;
+            while (idx >= 0 && ((PsUndoItem)m_undoArray[idx]).UndoOnSameFile)
+            {
+                idx--;    // Skip all undo operations that are undone on the same file
+            }
+            return idx;
+        }
+
         public bool IsFirstUndoItem
         {
             get
             {
-                // Flagged items before the current one are skipped, as Previous does.
-                int idx = m_current - 1;
-                while (idx >= 0 && ((PsUndoItem)m_undoArray[idx]).UndoOnSameFile)
-                    idx--;
-                return (idx < 0);
+                return (PreviousIndex() < 0);
             }
         }
 
